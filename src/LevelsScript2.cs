@@ -1,0 +1,174 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using UnityEngine.UI;
+/// <summary>
+/// Level picker: one level panel is shown at a time, unlocked levels lose their lock, and choosing
+/// one loads "playscreen" asynchronously while the bar fills.
+/// </summary>
+public class LevelsScript2 : MonoBehaviour {
+
+
+	static int Level=1;
+	static int levelConditions=1;
+	public AsyncOperation bar;
+	public GameObject loadingMenu;
+	public GameObject filling;
+	public GameObject[] locks;
+	public GameObject[] Levels;
+	bool btnPress;
+	bool btnLCheck;
+	bool btnRCheck;
+	int rightCounter;
+	bool isOk;
+	void Start () {
+		
+		AudioListener.pause = false;
+
+		if (GameManager.Instance.firstTime)
+		{
+			TsAdsManager.InitializeAdmobInterstitial();
+		}
+
+
+
+
+		// PlayerPrefs returns 0 for a missing key, so 0 means first run; level 1 is always
+		// unlocked.
+		if (PlayerPrefs.GetInt("Level")==0) 
+		{
+			PlayerPrefs.SetInt("Level",1);
+		}
+
+
+		if(PlayerPrefs.GetInt("levelConditions")==0)
+		{
+			PlayerPrefs.SetInt("levelConditions",1);
+		}
+
+		// levelConditions is the last chosen level (1..8) and maps to panel index
+		// levelConditions-1; values outside that range leave no panel changed.
+		if(PlayerPrefs.GetInt("levelConditions")>=1 && PlayerPrefs.GetInt("levelConditions")<=8 )
+		{
+			rightCounter=PlayerPrefs.GetInt("levelConditions")-1;
+			print("first"+rightCounter);
+			Levels[rightCounter].SetActive(true);
+
+			if(PlayerPrefs.GetInt("levelConditions")>1)
+			{
+				Levels[rightCounter-1].SetActive(false);
+			}
+
+			// At the ends of the range the arrow that would step past panel 0 or 7 is disabled.
+			if(PlayerPrefs.GetInt("levelConditions")==8)
+			{
+				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=false;
+				btnRCheck=true;
+					print("third");
+			}
+			else if(PlayerPrefs.GetInt("levelConditions")==1)
+			{
+				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=false;
+				btnLCheck=true;
+				print("sec");
+			}
+		}
+
+		btnPress=false;
+		Level=1;
+		print(PlayerPrefs.GetInt("Level"));
+		// Unlocks the first "Level" locks; a stored Level above locks.Length would index past the
+		// array.
+		for(int i=0;i<PlayerPrefs.GetInt("Level");i++)
+		{
+			locks[i].SetActive(false);
+		}
+	}
+
+	void Update () {
+
+	
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		if(Input.GetKey(KeyCode.Escape))
+		{
+			Application.LoadLevel("menu");
+		}
+
+		// isOk is set only after LoadLevelAsync, so bar is never read while still null.
+		if(isOk)
+		{
+			if(bar.isDone)
+				filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0,1,1);
+			else
+					
+			filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0,bar.progress,1);
+		}
+			
+	}
+
+	void btnLevel(int num)
+	{
+		// btnPress is only ever set false here, so this guard currently never blocks.
+		if(!btnPress)
+		{
+			// Only levels up to the highest unlocked one can start.
+			if(num<=PlayerPrefs.GetInt("Level"))
+			{
+				TsAdsManager.ShowAdmobInterstitial();
+
+				PlayerPrefs.SetInt("levelConditions",num);
+
+				loadingMenu.SetActive(true);
+				bar=Application.LoadLevelAsync("playscreen");
+				isOk=true;
+
+				}
+		}
+	}
+	void leftBtnFunc()
+	{
+		// btnLCheck stops the counter at 0, so Levels[-1] is never reached through this path.
+		if(rightCounter>=0 && !btnLCheck )
+		{
+			rightCounter--;
+			Levels[rightCounter].SetActive(true);
+			Levels[rightCounter+1].SetActive(false);
+
+			if(rightCounter==0)
+			{
+				
+				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=false;
+				btnLCheck=true;
+			}
+
+			if(rightCounter<7)
+			{
+				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=true;
+				btnRCheck=false;
+			}
+		}
+	}
+	void rightBtnFunc()
+	{
+		if(rightCounter<8 && !btnRCheck)
+		{
+			rightCounter++;
+			Levels[rightCounter].SetActive(true);
+			int prevCounter=rightCounter-1;
+			Levels[prevCounter].SetActive(false);
+
+			// Panel 7 is the last of eight, so the right arrow locks there.
+			if(rightCounter==7)
+			{
+				
+				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=false;
+				btnRCheck=true;
+			}
+
+			if(rightCounter>0)
+			{
+				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=true;
+				btnLCheck=false;
+			}
+		}
+	}
+}

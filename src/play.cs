@@ -1,0 +1,321 @@
+using UnityEngine;
+
+public class play : MonoBehaviour 
+{
+	
+	public GameObject m_camera;
+	public GameObject[] levels_hurdles = new GameObject[8];
+	
+	public GameObject dumyLimo;
+	public GameObject parkingPoint;
+	public GameObject car;
+	public GameObject map;
+	
+	public GameObject decoration;
+	
+	public GameObject whiteLimo;
+	public GameObject decorateLimo;
+	
+	
+	public  bool levelStarted;
+	public GameObject arrow;
+
+	
+	// Use this for initialization
+	void  Start()
+	{
+		GameManager.Instance.firstTime = true;
+		
+		TsAdsManager.InitializeAdmobInterstitial();
+		TsAdsManager.HideAdmob();
+		
+		decoration.SetActive(false);
+		decorateLimo.SetActive(false);
+		whiteLimo.SetActive(false);
+		Vector3 pozitionParking = new Vector3(759f, (float) 0.0766, 713.9f);
+				car.transform.position = pozitionParking;
+				car.GetComponent<Rigidbody>().isKinematic = true;
+		arrow.SetActive(false);
+		
+		
+		map.SetActive(false);
+		
+		//hide hurdles
+		for(int i = 0; i<8;i++)
+		{
+			levels_hurdles[i].SetActive(false);
+		}
+		
+		ColorChange();
+		start_level();
+		
+		int levelNo = PlayerPrefs.GetInt("levelConditions");
+		print ("You are playing level No"+levelNo);
+		Debug.Log("Current level is " + levelNo);
+		if(levelNo == 1)
+		{
+				whiteLimo.SetActive(true);
+				Vector3 pozition = new Vector3((float) 585.82, (float) 0.9, (float) 262.06);
+				car.transform.position = pozition;
+				car.transform.rotation = Quaternion.Euler(0f,90f,0f);
+				parkingPoint.transform.localPosition = new Vector3(528.77f, 1.87f, 514f);
+				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				levels_hurdles[0].SetActive(true);
+				arrow.SetActive(true);
+		}
+		else
+		{
+			levels_hurdles[levelNo-1].SetActive(true);
+		}
+		
+		
+		if(levelNo == 2)
+		{
+			
+				decorateLimo.SetActive(true);
+				decoration.SetActive(true);
+				
+				Vector3 pozition2 = new Vector3((float) 528.8, (float) 0.9, (float) 522.67);
+				car.transform.position = pozition2;
+				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				parkingPoint.transform.position = new Vector3((float) 765.3, (float) 1.87, (float) 449.97);
+				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 766.35, (float) 1.36, (float) 468.17);
+				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,0f,0f);
+				
+		}
+	  
+		if(levelNo == 3)
+		{
+				decorateLimo.SetActive(true);
+				decoration.SetActive(true);
+				Vector3 pozition3 = new Vector3((float) 765.2, (float) 0.9, (float) 466.9);
+				car.transform.position = pozition3;
+				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+				parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
+				
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+				
+		}
+	  
+		if(levelNo == 4)
+		{
+			decorateLimo.SetActive(true);
+			decoration.SetActive(true);
+			Vector3 pozition4 = new Vector3((float) 447, (float) 0.9, (float) 374);
+			car.transform.position = pozition4;
+			car.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+			parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+			parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
+			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+			car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+		}
+		
+		if(levelNo == 5)
+		{
+			decorateLimo.SetActive(true);
+			decoration.SetActive(true);
+			Vector3 pozition5 = new Vector3((float) 760, (float) 0.9, (float) 374);
+			car.transform.position = pozition5;
+			car.transform.rotation = Quaternion.Euler(0f,0f,0f);
+			parkingPoint.transform.position = new Vector3((float) 443.43, (float) 1.87, (float) 570.64);
+			parkingPoint.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+			}
+		
+		if(levelNo == 6)
+		{
+				whiteLimo.SetActive(true);
+				Vector3 pozition6 = new Vector3((float) 471, (float) 0.9, (float) 218);
+				car.transform.position = pozition6;
+				car.transform.rotation = Quaternion.Euler(0f,90f,0f);
+				parkingPoint.transform.localPosition = new Vector3(528.77f, 1.87f, 514f);
+				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				arrow.SetActive(true);
+		}
+		
+		if(levelNo == 7)
+		{
+				decorateLimo.SetActive(true);
+				decoration.SetActive(true);
+				Vector3 pozition7 = new Vector3((float) 528.8, (float) 0.9, (float) 522.67);
+				car.transform.position = pozition7;
+				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				parkingPoint.transform.position = new Vector3((float) 765.3, (float) 1.87, (float) 449.97);
+				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
+				
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 766.35, (float) 1.36, (float) 468.17);
+				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,0f,0f);
+		}
+	  
+		if(levelNo == 8)
+		{
+			decorateLimo.SetActive(true);
+			decoration.SetActive(true);
+			Vector3 pozition8 = new Vector3((float) 447, (float) 0.9, (float) 374);
+			car.transform.position = pozition8;
+			car.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+			parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+			parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
+			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+			car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
+		}
+	}
+	
+	void stuck()
+	{
+		print ("IN Stuck");
+		Time.timeScale = 0.0f;
+		AudioListener.pause = true;
+	}
+	
+	public void  hideCanvas()
+	{
+		GameObject.Find("Gas").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 0);
+		GameObject.Find("Brake").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 0);
+		GameObject.Find("Right").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 0);
+		GameObject.Find("Left").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 0);
+	}
+	
+		// Update is called once per frame
+	void Update ()
+	{
+			
+		Screen.orientation = ScreenOrientation.LandscapeLeft;	
+	}
+	
+	void RateUs()
+	{
+		TsAdsManager.RateUs();
+		
+		GameObject.Find("RateUsScreen").transform.localPosition = new Vector3(GameObject.Find("RateUsScreen").transform.localPosition.x,10f,GameObject.Find("RateUsScreen").transform.localPosition.z);
+		
+		GameManager.Instance.pressed = false;
+	}
+	void NoThanks()
+	{
+		GameObject.Find("RateUsScreen").transform.localPosition = new Vector3(GameObject.Find("RateUsScreen").transform.localPosition.x,10f,GameObject.Find("RateUsScreen").transform.localPosition.z);
+		GameManager.Instance.pressed = false;
+	}
+	
+	void resume_game()
+	{
+		car.GetComponent<CollisionScript>().paus = false;
+		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",(float)10.0,"time",1f,"delay",(float)0.5f,"easetype",iTween.EaseType.linear,"oncomplete", "ColorChange", "oncompletetarget", gameObject));
+
+		
+		car.GetComponent<Rigidbody>().isKinematic = false;
+		Time.timeScale = 1;
+		AudioListener.pause = false;
+	
+	}
+ 
+   void  ColorChange()
+   {
+		Debug.Log("color change");
+		Debug.Log("showing canvas");
+		GameObject.Find("Gas").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 1);
+		GameObject.Find("Brake").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 1);
+		GameObject.Find("Right").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 1);
+		GameObject.Find("Left").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 1);
+ 
+  
+		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("x",(float)-3.36f ,"y",(float)2.57f, "z",(float)1.23f, "time",0.1f,"islocal",true,"delay",0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",(float)1.81, "time",0.1f,"islocal",true,"delay",0f, "easetype",iTween.EaseType.linear));
+		map.SetActive(true);
+ 
+   }
+   
+   void goto_menu()
+	{
+		if(!GameManager.Instance.pressed)
+		{
+			TsAdsManager.ShowAdmobInterstitial();
+			TsAdsManager.VisibleAdmob();
+			Time.timeScale = 1;
+			Application.LoadLevel("menu");
+		}
+   }
+   
+   void replay_game()
+	 {
+		 if(!GameManager.Instance.pressed)
+		 {
+		 Time.timeScale = 1;
+		 AudioListener.pause = false;
+		 
+		 int levelNo= PlayerPrefs.GetInt("levelConditions");
+		
+					PlayerPrefs.SetInt("levelConditions", levelNo);
+					Application.LoadLevel("playscreen");
+			}
+	  }
+	  
+	  void  start_level()
+	  {
+		 Time.timeScale = 1;
+		 AudioListener.pause = false;
+		int levelNo= PlayerPrefs.GetInt("levelConditions");
+		
+		car.GetComponent<Rigidbody>().isKinematic = false;
+		levelStarted = true;
+		int levelNum= PlayerPrefs.GetInt("levelConditions");
+				if(levelNum == 1)
+				{
+			UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 70f;
+				}
+				else if(levelNum == 2)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 75f;
+				}
+				else if(levelNum == 3)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
+				}
+				else if(levelNum == 4)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 95f;
+				}
+				else if(levelNum == 5)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 60f;
+				}
+				else if(levelNum == 6)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 65f;
+				}
+				else if(levelNum == 7)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 110f;
+				}
+				else if(levelNum == 8)
+				{
+					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
+				}
+		
+	  }
+	  
+	  
+	  void next_level()
+	  {
+		if(!GameManager.Instance.pressed)
+		{
+			
+			int levelNo= PlayerPrefs.GetInt("levelConditions");
+			print("You was playing level" + levelNo);
+			  PlayerPrefs.SetInt("levelConditions", levelNo+1);
+			  
+			  Application.LoadLevel("levelselection");
+			  
+		
+		TsAdsManager.VisibleAdmob();
+		}
+	  }
+	  
+	  void game_finished()
+	  {
+		  Application.LoadLevel("menu");
+	  }
+}
