@@ -589,18 +589,27 @@ public class CollisionScript : MonoBehaviour
         {
             if (c.gameObject.tag == "gameover" || c.gameObject.tag == "TrafficCar")
             {
-                Debug.Log("gameover");
-                map.SetActive(false);
-                iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
-                iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
-                Debug.Log("hiding canvas");
-                hideCanvas();
-                iTween.MoveTo(GameObject.Find("game_over_screen_1"), iTween.Hash("y", 0f, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "unityAdd", "oncompletetarget", this.gameObject));
-                car.GetComponent<Rigidbody>().isKinematic = true;
-                game_over = true;
+                gameOver();
             }
         }
 
+    }
+
+    /// <summary>
+    /// Ends the level with the game-over screen, the Unity ad and the freeze: on a crash, and when
+    /// tk2dcam's time runs out.
+    /// </summary>
+    public void gameOver()
+    {
+        Debug.Log("gameover");
+        map.SetActive(false);
+        iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
+        Debug.Log("hiding canvas");
+        hideCanvas();
+        iTween.MoveTo(GameObject.Find("game_over_screen_1"), iTween.Hash("y", 0f, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "unityAdd", "oncompletetarget", this.gameObject));
+        car.GetComponent<Rigidbody>().isKinematic = true;
+        game_over = true;
     }
 
     public void start_fading()
