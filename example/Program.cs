@@ -38,8 +38,8 @@ static class Program
 	static void Command(string[] w)
 	{
 		if (w.Length == 0) return;
-		GameObject o = w[0] == "load" || w[0] == "wait" || w[0] == "key" || w[0] == "hit" || w[0] == "show" || w[0] == "prefs" ? null
-			: GameObject.Find(w[1]) ?? throw new ArgumentException("no active object " + w[1]);
+		GameObject o = w[0] is "click" or "hold" or "trigger" or "drag"
+			? GameObject.Find(w[1]) ?? throw new ArgumentException("no active object " + w[1]) : null;
 		switch (w[0])
 		{
 			case "load": Load(w[1]); break;
@@ -83,7 +83,7 @@ static class Program
 	static string Describe(GameObject o)
 	{
 		Transform t = o.transform;
-		string s = o.name + ": active " + o.activeInHierarchy + ", position " + Text(t.position) + ", rotation " + Text(t.rotation.eulerAngles) + ", scale " + Text(t.localScale);
+		string s = o.name + ": active " + o.activeSelf + ", position " + Text(t.position) + ", rotation " + Text(t.rotation.eulerAngles) + ", scale " + Text(t.localScale);
 		if (o.GetComponent<Image>() is Image image) s += ", colour " + Text(image.color);
 		if (o.GetComponent<tk2dSprite>() is tk2dSprite sprite) s += ", colour " + Text(sprite.color);
 		if (o.GetComponent<tk2dClippedSprite>() is tk2dClippedSprite clipped) s += $", clip ({clipped.ClipRect.x:F2}, {clipped.ClipRect.y:F2}, {clipped.ClipRect.width:F2}, {clipped.ClipRect.height:F2})";
