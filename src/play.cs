@@ -189,6 +189,7 @@ public class play : MonoBehaviour
 	void RateUs()
 	{
 		TsAdsManager.RateUs();
+		PlayerPrefs.SetInt("RateUs", 1);
 		
 		GameObject.Find("RateUsScreen").transform.localPosition = new Vector3(GameObject.Find("RateUsScreen").transform.localPosition.x,10f,GameObject.Find("RateUsScreen").transform.localPosition.z);
 		
@@ -198,6 +199,17 @@ public class play : MonoBehaviour
 	{
 		GameObject.Find("RateUsScreen").transform.localPosition = new Vector3(GameObject.Find("RateUsScreen").transform.localPosition.x,10f,GameObject.Find("RateUsScreen").transform.localPosition.z);
 		GameManager.Instance.pressed = false;
+	}
+	
+	void pause_game()
+	{
+		car.GetComponent<CollisionScript>().paus = true;
+		car.GetComponent<Rigidbody>().isKinematic = true;
+		hideCanvas();
+		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("y",(float)4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",(float)4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
+		map.SetActive(false);
+		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",(float)0f,"time",0.5f,"delay",0f,"easetype",iTween.EaseType.linear,"oncomplete", "stuck", "oncompletetarget", gameObject));
 	}
 	
 	void resume_game()
@@ -316,6 +328,9 @@ public class play : MonoBehaviour
 	  
 	  void game_finished()
 	  {
+		if(!GameManager.Instance.pressed)
+		{
 		  Application.LoadLevel("menu");
+		}
 	  }
 }
