@@ -353,11 +353,12 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !quit; i--) Frame();
+			for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Frame();
 		}
 
 		public static void Frame()
 		{
+			if (quit) return;
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
