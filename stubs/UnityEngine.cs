@@ -45,7 +45,7 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
@@ -139,7 +139,7 @@ namespace UnityEngine
 
 		// The host sets the parent while it builds a scene, before any position.
 		public Transform parent { get => _parent; set => _parent = value; }
-		public Transform root => parent == null ? this : parent.root;
+		internal Transform root => parent == null ? this : parent.root;
 
 		public Vector3 position
 		{
@@ -153,7 +153,7 @@ namespace UnityEngine
 			set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
 		}
 
-		public Vector3 forward => rotation * Vector3.forward;
+		internal Vector3 forward => rotation * Vector3.forward;
 
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
@@ -199,8 +199,7 @@ namespace UnityEngine
 	/// <summary>Orthographic, looking along +z, on a 1280 by 720 screen.</summary>
 	public class Camera : Behaviour
 	{
-		public const float ScreenWidth = 1280, ScreenHeight = 720;
-		public float orthographicSize = 5;
+		const float ScreenWidth = 1280, ScreenHeight = 720, orthographicSize = 5;
 
 		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
 
@@ -323,7 +322,7 @@ namespace UnityEngine
 	/// <summary>The frame loop, which Unity's player runs; the host registers scene builders and runs frames.</summary>
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 30;
+		const float FrameTime = 1f / 30;
 		/// <summary>How long an asynchronous load takes, in real time.</summary>
 		const float LoadSeconds = 1f;
 

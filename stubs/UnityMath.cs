@@ -15,20 +15,20 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero => new Vector3(0, 0, 0);
-		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 up => new Vector3(0, 1, 0);
+		internal static Vector3 zero => new Vector3(0, 0, 0);
+		internal static Vector3 one => new Vector3(1, 1, 1);
+		internal static Vector3 forward => new Vector3(0, 0, 1);
+		internal static Vector3 up => new Vector3(0, 1, 0);
 
-		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-		public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+		internal float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+		internal Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		internal static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
+		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 	}
 
 	public struct Quaternion
@@ -36,7 +36,7 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+		internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
 		static Quaternion AngleAxis(float degrees, Vector3 axis)
 		{
@@ -68,7 +68,7 @@ namespace UnityEngine
 			return d < 0 ? d + 360 : d >= 360 ? d - 360 : d;
 		}
 
-		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+		internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion LookRotation(Vector3 forward)
 		{
@@ -125,7 +125,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
-		public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 	}
 

@@ -10,7 +10,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeOutSine, easeOutElastic }
-	public enum LoopType { none, pingPong }
+	public enum LoopType { pingPong }
 
 	string kind;
 	Hashtable args;
