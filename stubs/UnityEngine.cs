@@ -132,13 +132,12 @@ namespace UnityEngine
 
 	public sealed class Transform : Component
 	{
-		Transform _parent;
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		// The host sets the parent while it builds a scene, before any position.
-		public Transform parent { get => _parent; set => _parent = value; }
+		public Transform parent { get; set; }
 		internal Transform root => parent == null ? this : parent.root;
 
 		public Vector3 position
