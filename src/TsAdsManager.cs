@@ -74,8 +74,15 @@ public class TsAdsManager : MonoBehaviour
 
 			AMBannerLoc =  PSBannerID;
 			AMInterstitialLoc = PSInterstitialID;
+			#if UNITY_IPHONE
+			AMBannerLoc =  APBannerID;
+			AMInterstitialLoc = APInterstitialID;
+			#endif
 
 			AndroidUnityIDLoc = PSUnityID;
+			IOSUnityIDLoc = APUnityID;
+			AppleUrlLoc = AppleURL;
+			BannerTestLoc = IOSBannerTest;
 			GooglePackageLoc = GooglePackage ;
 
 
