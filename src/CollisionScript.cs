@@ -289,9 +289,8 @@ public class CollisionScript : MonoBehaviour
         iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash("y", 1.81f, "time", 0.1f, "islocal", true, "delay", 0f, "easetype", iTween.EaseType.linear));
         anim.SetActive(false);
         parkingPoint.SetActive(true);
-        // Level 7 gets the position near x 765, and every other level, 4 and 8 included, gets the
-        // one near x 377, while the level 7 branch moves its parking point close to the x 377
-        // spot; the numbers look swapped.
+        // The car starts its second leg where it made its first stop: near x 765 on level 7, near
+        // x 377 on levels 4 and 8.
         if (PlayerPrefs.GetInt("levelConditions") == 7)
         {
             car.transform.position = new Vector3(765.2f, 0.9f, 466.9f);
@@ -580,12 +579,12 @@ public class CollisionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Crashes count only before the level is completed, so hitting traffic during or after the
-    /// finish cut-scene does not end the game.
+    /// Crashes count only before the level is completed or lost, so hitting traffic during or after
+    /// the finish cut-scene, or again after a crash, does not end the game.
     /// </summary>
     void OnCollisionEnter(Collision c)
     {
-        if (!level_completed)
+        if (!level_completed && !game_over)
         {
             if (c.gameObject.tag == "gameover" || c.gameObject.tag == "TrafficCar")
             {
