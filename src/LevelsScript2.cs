@@ -107,7 +107,7 @@ public class LevelsScript2 : MonoBehaviour {
 
 	void btnLevel(int num)
 	{
-		// btnPress is only ever set false here, so this guard currently never blocks.
+		// btnPress is set once a level starts loading, so a second tap does nothing.
 		if(!btnPress)
 		{
 			// Only levels up to the highest unlocked one can start.
@@ -120,6 +120,7 @@ public class LevelsScript2 : MonoBehaviour {
 				loadingMenu.SetActive(true);
 				bar=Application.LoadLevelAsync("playscreen");
 				isOk=true;
+				btnPress=true;
 
 				}
 		}
