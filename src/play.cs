@@ -32,8 +32,7 @@ public class play : MonoBehaviour
 		decoration.SetActive(false);
 		decorateLimo.SetActive(false);
 		whiteLimo.SetActive(false);
-		Vector3 pozitionParking = new Vector3(759f, (float) 0.0766, 713.9f);
-				car.transform.position = pozitionParking;
+				car.transform.position = new Vector3(759f, 0.0766f, 713.9f);
 				car.GetComponent<Rigidbody>().isKinematic = true;
 		arrow.SetActive(false);
 		
@@ -55,8 +54,7 @@ public class play : MonoBehaviour
 		if(levelNo == 1)
 		{
 				whiteLimo.SetActive(true);
-				Vector3 pozition = new Vector3((float) 585.82, (float) 0.9, (float) 262.06);
-				car.transform.position = pozition;
+				car.transform.position = new Vector3(585.82f, 0.9f, 262.06f);
 				car.transform.rotation = Quaternion.Euler(0f,90f,0f);
 				parkingPoint.transform.localPosition = new Vector3(528.77f, 1.87f, 514f);
 				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
@@ -75,13 +73,12 @@ public class play : MonoBehaviour
 				decorateLimo.SetActive(true);
 				decoration.SetActive(true);
 				
-				Vector3 pozition2 = new Vector3((float) 528.8, (float) 0.9, (float) 522.67);
-				car.transform.position = pozition2;
+				car.transform.position = new Vector3(528.8f, 0.9f, 522.67f);
 				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
-				parkingPoint.transform.position = new Vector3((float) 765.3, (float) 1.87, (float) 449.97);
+				parkingPoint.transform.position = new Vector3(765.3f, 1.87f, 449.97f);
 				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
 				
-				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 766.35, (float) 1.36, (float) 468.17);
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3(766.35f, 1.36f, 468.17f);
 				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,0f,0f);
 				
 		}
@@ -90,13 +87,12 @@ public class play : MonoBehaviour
 		{
 				decorateLimo.SetActive(true);
 				decoration.SetActive(true);
-				Vector3 pozition3 = new Vector3((float) 765.2, (float) 0.9, (float) 466.9);
-				car.transform.position = pozition3;
+				car.transform.position = new Vector3(765.2f, 0.9f, 466.9f);
 				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
-				parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+				parkingPoint.transform.position = new Vector3(387.52f, 1.87f, 217.48f);
 				parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
 				
-				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3(378.32f, 1.27f, 219.8f);
 				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
 				
 		}
@@ -105,12 +101,11 @@ public class play : MonoBehaviour
 		{
 			decorateLimo.SetActive(true);
 			decoration.SetActive(true);
-			Vector3 pozition4 = new Vector3((float) 447, (float) 0.9, (float) 374);
-			car.transform.position = pozition4;
+			car.transform.position = new Vector3(447f, 0.9f, 374f);
 			car.transform.rotation = Quaternion.Euler(0f,-90f,0f);
-			parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+			parkingPoint.transform.position = new Vector3(387.52f, 1.87f, 217.48f);
 			parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
-			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3(378.32f, 1.27f, 219.8f);
 			car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
 		}
 		
@@ -118,18 +113,16 @@ public class play : MonoBehaviour
 		{
 			decorateLimo.SetActive(true);
 			decoration.SetActive(true);
-			Vector3 pozition5 = new Vector3((float) 760, (float) 0.9, (float) 374);
-			car.transform.position = pozition5;
+			car.transform.position = new Vector3(760f, 0.9f, 374f);
 			car.transform.rotation = Quaternion.Euler(0f,0f,0f);
-			parkingPoint.transform.position = new Vector3((float) 443.43, (float) 1.87, (float) 570.64);
+			parkingPoint.transform.position = new Vector3(443.43f, 1.87f, 570.64f);
 			parkingPoint.transform.rotation = Quaternion.Euler(0f,-90f,0f);
 			}
 		
 		if(levelNo == 6)
 		{
 				whiteLimo.SetActive(true);
-				Vector3 pozition6 = new Vector3((float) 471, (float) 0.9, (float) 218);
-				car.transform.position = pozition6;
+				car.transform.position = new Vector3(471f, 0.9f, 218f);
 				car.transform.rotation = Quaternion.Euler(0f,90f,0f);
 				parkingPoint.transform.localPosition = new Vector3(528.77f, 1.87f, 514f);
 				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
@@ -140,13 +133,12 @@ public class play : MonoBehaviour
 		{
 				decorateLimo.SetActive(true);
 				decoration.SetActive(true);
-				Vector3 pozition7 = new Vector3((float) 528.8, (float) 0.9, (float) 522.67);
-				car.transform.position = pozition7;
+				car.transform.position = new Vector3(528.8f, 0.9f, 522.67f);
 				car.transform.rotation = Quaternion.Euler(0f,180f,0f);
-				parkingPoint.transform.position = new Vector3((float) 765.3, (float) 1.87, (float) 449.97);
+				parkingPoint.transform.position = new Vector3(765.3f, 1.87f, 449.97f);
 				parkingPoint.transform.rotation = Quaternion.Euler(0f,180f,0f);
 				
-				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 766.35, (float) 1.36, (float) 468.17);
+				car.GetComponent<CollisionScript>().anim.transform.position = new Vector3(766.35f, 1.36f, 468.17f);
 				car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,0f,0f);
 		}
 	  
@@ -154,12 +146,11 @@ public class play : MonoBehaviour
 		{
 			decorateLimo.SetActive(true);
 			decoration.SetActive(true);
-			Vector3 pozition8 = new Vector3((float) 447, (float) 0.9, (float) 374);
-			car.transform.position = pozition8;
+			car.transform.position = new Vector3(447f, 0.9f, 374f);
 			car.transform.rotation = Quaternion.Euler(0f,-90f,0f);
-			parkingPoint.transform.position = new Vector3((float) 387.52, (float) 1.87, (float) 217.48);
+			parkingPoint.transform.position = new Vector3(387.52f, 1.87f, 217.48f);
 			parkingPoint.transform.rotation = Quaternion.Euler(0f,90f,0f);
-			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3((float) 378.32, (float) 1.27, (float) 219.8);
+			car.GetComponent<CollisionScript>().anim.transform.position = new Vector3(378.32f, 1.27f, 219.8f);
 			car.GetComponent<CollisionScript>().anim.transform.rotation = Quaternion.Euler(0f,-90f,0f);
 		}
 	}
@@ -206,16 +197,16 @@ public class play : MonoBehaviour
 		car.GetComponent<CollisionScript>().paus = true;
 		car.GetComponent<Rigidbody>().isKinematic = true;
 		hideCanvas();
-		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("y",(float)4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
-		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",(float)4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("y",4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",4f,"time",0f,"delay",0f,"easetype",iTween.EaseType.linear));
 		map.SetActive(false);
-		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",(float)0f,"time",0.5f,"delay",0f,"easetype",iTween.EaseType.linear,"oncomplete", "stuck", "oncompletetarget", gameObject));
+		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",0f,"time",0.5f,"delay",0f,"easetype",iTween.EaseType.linear,"oncomplete", "stuck", "oncompletetarget", gameObject));
 	}
 	
 	void resume_game()
 	{
 		car.GetComponent<CollisionScript>().paus = false;
-		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",(float)10.0,"time",1f,"delay",(float)0.5f,"easetype",iTween.EaseType.linear,"oncomplete", "ColorChange", "oncompletetarget", gameObject));
+		iTween.MoveTo(GameObject.Find("pause_screen"),iTween.Hash ("y",10f,"time",1f,"delay",0.5f,"easetype",iTween.EaseType.linear,"oncomplete", "ColorChange", "oncompletetarget", gameObject));
 
 		
 		car.GetComponent<Rigidbody>().isKinematic = false;
@@ -234,8 +225,8 @@ public class play : MonoBehaviour
 		GameObject.Find("Left").GetComponent<UnityEngine.UI.Image>().color = new Color(1,1,1, 1);
  
   
-		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("x",(float)-3.36f ,"y",(float)2.57f, "z",(float)1.23f, "time",0.1f,"islocal",true,"delay",0f,"easetype",iTween.EaseType.linear));
-		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",(float)1.81, "time",0.1f,"islocal",true,"delay",0f, "easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("timer"),iTween.Hash ("x",-3.36f ,"y",2.57f, "z",1.23f, "time",0.1f,"islocal",true,"delay",0f,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("pause_button"),iTween.Hash("y",1.81f, "time",0.1f,"islocal",true,"delay",0f, "easetype",iTween.EaseType.linear));
 		map.SetActive(true);
  
    }
