@@ -40,7 +40,7 @@ public class play : MonoBehaviour
 		map.SetActive(false);
 		
 		//hide hurdles
-		for(int i = 0; i<8;i++)
+		for(int i = 0; i<levels_hurdles.Length;i++)
 		{
 			levels_hurdles[i].SetActive(false);
 		}
@@ -260,42 +260,41 @@ public class play : MonoBehaviour
 	  {
 		 Time.timeScale = 1;
 		 AudioListener.pause = false;
-		int levelNo= PlayerPrefs.GetInt("levelConditions");
 		
 		car.GetComponent<Rigidbody>().isKinematic = false;
 		levelStarted = true;
 		int levelNum= PlayerPrefs.GetInt("levelConditions");
 				if(levelNum == 1)
 				{
-			UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 70f;
+			GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 70f;
 				}
 				else if(levelNum == 2)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 75f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 75f;
 				}
 				else if(levelNum == 3)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
 				}
 				else if(levelNum == 4)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 95f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 95f;
 				}
 				else if(levelNum == 5)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 60f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 60f;
 				}
 				else if(levelNum == 6)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 65f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 65f;
 				}
 				else if(levelNum == 7)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 110f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 110f;
 				}
 				else if(levelNum == 8)
 				{
-					UnityEngine.GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
+					GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().count = 85f;
 				}
 		
 	  }
