@@ -12,10 +12,10 @@ public class Controller_bike_zee : MonoBehaviour,IPointerDownHandler, IPointerUp
 	public float sensitivity=5f;  // sensitivity of the controller
 	private bool pressing; // checking if controller is pressed
 
-	private bool steer_bool;
+	private bool steering;
 
-	private bool valL;
-	private bool valR;
+	private bool leftReleased;
+	private bool rightReleased;
 
 
 	public void OnPointerDown (PointerEventData eventData){
@@ -53,7 +53,7 @@ public class Controller_bike_zee : MonoBehaviour,IPointerDownHandler, IPointerUp
 		}
 
 		if (gameObject.name == "Brake") {
-			if(gameObject.GetComponent<Controller_bike_zee>().input>0){
+			if(input>0){
 				PLAYER.GetComponent<BikeControl> ().accelFwd = 0;
 			    PLAYER.GetComponent<BikeControl> ().accelBack = input * -1;
 			}else{
@@ -65,31 +65,31 @@ public class Controller_bike_zee : MonoBehaviour,IPointerDownHandler, IPointerUp
 		if (gameObject.name == "Left") {
 			// The 0.2 dead zone keeps a short tap from steering.
 			if (input>0.2f) {
-				steer_bool = true;
+				steering = true;
 				PLAYER.GetComponent<BikeControl> ().steerAmount = input * -1;
 			} else {
-				steer_bool = false;
+				steering = false;
 			} 
 		}
 
 		if (gameObject.name == "Right") {
 			if (input>0.2f) {
-				steer_bool = true;
+				steering = true;
 				PLAYER.GetComponent<BikeControl> ().steerAmount = input;
 			} else {
-				steer_bool = false;
+				steering = false;
 			} 
 		}
 
 		// Every button checks both steering inputs each frame and centres the steering when both
 		// are below 0.1, so a released turn goes back to straight.
-		valL= GameObject.Find("Left").GetComponent<Controller_bike_zee>().input < 0.1f;
-		valR= GameObject.Find("Right").GetComponent<Controller_bike_zee>().input < 0.1f;
+		leftReleased= GameObject.Find("Left").GetComponent<Controller_bike_zee>().input < 0.1f;
+		rightReleased= GameObject.Find("Right").GetComponent<Controller_bike_zee>().input < 0.1f;
 
-		if (valL && valR) {
+		if (leftReleased && rightReleased) {
 			PLAYER.GetComponent<BikeControl> ().steerAmount = 0;
-			valL = false;
-			valR = false;
+			leftReleased = false;
+			rightReleased = false;
 		}
 	}
 }
