@@ -16,10 +16,10 @@ public class LevelsScript2 : MonoBehaviour {
 	public GameObject[] locks;
 	public GameObject[] Levels;
 	bool btnPress;
-	bool btnLCheck;
-	bool btnRCheck;
-	int rightCounter;
-	bool isOk;
+	bool leftDisabled;
+	bool rightDisabled;
+	int panelIndex;
+	bool isLoading;
 	void Start () {
 		
 		AudioListener.pause = false;
@@ -49,26 +49,26 @@ public class LevelsScript2 : MonoBehaviour {
 		// levelConditions-1; values outside that range leave no panel changed.
 		if(PlayerPrefs.GetInt("levelConditions")>=1 && PlayerPrefs.GetInt("levelConditions")<=8 )
 		{
-			rightCounter=PlayerPrefs.GetInt("levelConditions")-1;
-			print("first"+rightCounter);
-			Levels[rightCounter].SetActive(true);
+			panelIndex=PlayerPrefs.GetInt("levelConditions")-1;
+			print("first"+panelIndex);
+			Levels[panelIndex].SetActive(true);
 
 			if(PlayerPrefs.GetInt("levelConditions")>1)
 			{
-				Levels[rightCounter-1].SetActive(false);
+				Levels[panelIndex-1].SetActive(false);
 			}
 
 			// At the ends of the range the arrow that would step past panel 0 or 7 is disabled.
 			if(PlayerPrefs.GetInt("levelConditions")==8)
 			{
 				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=false;
-				btnRCheck=true;
+				rightDisabled=true;
 					print("third");
 			}
 			else if(PlayerPrefs.GetInt("levelConditions")==1)
 			{
 				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=false;
-				btnLCheck=true;
+				leftDisabled=true;
 				print("sec");
 			}
 		}
@@ -93,8 +93,8 @@ public class LevelsScript2 : MonoBehaviour {
 			Application.LoadLevel("menu");
 		}
 
-		// isOk is set only after LoadLevelAsync, so bar is never read while still null.
-		if(isOk)
+		// isLoading is set only after LoadLevelAsync, so bar is never read while still null.
+		if(isLoading)
 		{
 			if(bar.isDone)
 				filling.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0,1,1);
@@ -119,7 +119,7 @@ public class LevelsScript2 : MonoBehaviour {
 
 				loadingMenu.SetActive(true);
 				bar=Application.LoadLevelAsync("playscreen");
-				isOk=true;
+				isLoading=true;
 				btnPress=true;
 
 				}
@@ -127,48 +127,47 @@ public class LevelsScript2 : MonoBehaviour {
 	}
 	void leftBtnFunc()
 	{
-		// btnLCheck stops the counter at 0, so Levels[-1] is never reached through this path.
-		if(rightCounter>=0 && !btnLCheck )
+		// leftDisabled stops the index at 0, so Levels[-1] is never reached through this path.
+		if(panelIndex>=0 && !leftDisabled )
 		{
-			rightCounter--;
-			Levels[rightCounter].SetActive(true);
-			Levels[rightCounter+1].SetActive(false);
+			panelIndex--;
+			Levels[panelIndex].SetActive(true);
+			Levels[panelIndex+1].SetActive(false);
 
-			if(rightCounter==0)
+			if(panelIndex==0)
 			{
 				
 				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=false;
-				btnLCheck=true;
+				leftDisabled=true;
 			}
 
-			if(rightCounter<7)
+			if(panelIndex<7)
 			{
 				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=true;
-				btnRCheck=false;
+				rightDisabled=false;
 			}
 		}
 	}
 	void rightBtnFunc()
 	{
-		if(rightCounter<8 && !btnRCheck)
+		if(panelIndex<8 && !rightDisabled)
 		{
-			rightCounter++;
-			Levels[rightCounter].SetActive(true);
-			int prevCounter=rightCounter-1;
-			Levels[prevCounter].SetActive(false);
+			panelIndex++;
+			Levels[panelIndex].SetActive(true);
+			Levels[panelIndex-1].SetActive(false);
 
 			// Panel 7 is the last of eight, so the right arrow locks there.
-			if(rightCounter==7)
+			if(panelIndex==7)
 			{
 				
 				GameObject.Find("Right").GetComponent<tk2dButton>().enabled=false;
-				btnRCheck=true;
+				rightDisabled=true;
 			}
 
-			if(rightCounter>0)
+			if(panelIndex>0)
 			{
 				GameObject.Find("Left").GetComponent<tk2dButton>().enabled=true;
-				btnLCheck=false;
+				leftDisabled=false;
 			}
 		}
 	}
