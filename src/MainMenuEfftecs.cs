@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class MainMenuEfftecs : MonoBehaviour {
 
-	bool btnPress;
+	bool dialogOn;
 
 	bool privacyOn;
 	void Start () {
@@ -35,13 +35,13 @@ public class MainMenuEfftecs : MonoBehaviour {
     
 
             Screen.orientation = ScreenOrientation.LandscapeLeft;
-            // Escape is ignored while the notice is open; btnPress then blocks the other buttons
+            // Escape is ignored while the notice is open; dialogOn then blocks the other buttons
             // until btnNo.
             if (Input.GetKey(KeyCode.Escape)&& !privacyOn) 
             {
 
                 iTween.MoveTo(GameObject.Find("Dialog"),iTween.Hash("y", 0f,"time", 0.5f, "delay",   0f,"easetype", iTween.EaseType.linear));
-                btnPress=true;
+                dialogOn=true;
             }
         
     }
@@ -49,7 +49,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	void PrivacyPolicy()
 	{
 		// Reopening the notice is blocked while the quit dialog or the notice is already showing.
-		if(!btnPress && !privacyOn)
+		if(!dialogOn && !privacyOn)
 		{
 			iTween.ScaleTo(GameObject.Find("Privacy"), iTween.Hash("y", 1f,"time", 1f, "delay",   0f,"islocal",true,"easetype", iTween.EaseType.linear));
 			privacyOn=true;
@@ -77,18 +77,18 @@ public class MainMenuEfftecs : MonoBehaviour {
 	
 	void btnPlay()
 	{
-		if(!btnPress)
+		if(!dialogOn)
 			Application.LoadLevel("levelselection");
 	}
 
 	void btnFun()
 	{
-		if(!btnPress)
+		if(!dialogOn)
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Top%203D%20Gamers&hl=en");
 	}
 	void btnRateUs()
 	{
-		if(!btnPress)
+		if(!dialogOn)
 		TsAdsManager.RateUs();
 	}
 
@@ -100,7 +100,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 
     void btnNo() {
 
-        btnPress = false;
+        dialogOn = false;
         // y -6 moves the dialog back off screen, undoing the y 0 slide from Update.
         iTween.MoveTo(GameObject.Find("Dialog"), iTween.Hash("y", -6f, "time", 0.5f, "delay", 0f, "easetype", iTween.EaseType.linear));
 
