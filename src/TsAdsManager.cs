@@ -186,17 +186,6 @@ public class TsAdsManager : MonoBehaviour
 
 	public static void ShowUnityAd ()
 	{
-
-		string DevID = null ;
-
-		#if UNITY_ANDROID 
-		DevID = AndroidUnityIDLoc;
-		#endif
-
-		#if UNITY_IPHONE 
-		DevID = IOSUnityIDLoc;	
-		#endif
-
 		if(UnityEngine.Advertisements.Advertisement.IsReady())
 		{
 			UnityEngine.Advertisements.Advertisement.Show();
